@@ -9,8 +9,6 @@ using System.IO;
 using System.Windows.Media.Imaging;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.DatabaseServices;
 using System.Windows.Input;
 using AllaVio.Properties;
 using System.Windows.Controls;
