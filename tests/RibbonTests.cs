@@ -25,6 +25,28 @@ namespace AllaVio.Tests
         }
 
         [Fact]
+        public void InitializeAddsTheTabOnTheFirstIdleAfterTheRibbonExists()
+        {
+            RibbonServices.RibbonPaletteSet = null;
+            var app = new AgiRibbonApplication();
+            app.Initialize();
+            try
+            {
+                Application.RaiseIdle();
+
+                RibbonServices.RibbonPaletteSet = new RibbonPaletteSet();
+                var tabs = RibbonServices.RibbonPaletteSet.RibbonControl.Tabs;
+                // Under Mono, building the panels then fails for want of WPF.
+                Record.Exception(() => Application.RaiseIdle());
+                Assert.Equal("AGI_BOX_ID", Assert.Single(tabs).Id);
+            }
+            finally
+            {
+                Application.Idle -= app.addMyRibbon;
+            }
+        }
+
+        [Fact]
         public void RemoveMyRibbonRemovesOnlyThePluginsTab()
         {
             RibbonServices.RibbonPaletteSet = new RibbonPaletteSet();
