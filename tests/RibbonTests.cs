@@ -1,5 +1,3 @@
-using System;
-using AllaVio;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Ribbon;
 using Autodesk.Windows;

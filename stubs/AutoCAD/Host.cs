@@ -13,8 +13,8 @@ namespace AutoCAD
     {
         static void Main(string[] args)
         {
-            Assembly plugin = Assembly.LoadFrom(args[0]);
-            foreach (Type type in plugin.GetTypes().Where(t => typeof(IExtensionApplication).IsAssignableFrom(t)))
+            Type[] types = Assembly.LoadFrom(args[0]).GetTypes();
+            foreach (Type type in types.Where(t => typeof(IExtensionApplication).IsAssignableFrom(t)))
             {
                 Try(((IExtensionApplication)Activator.CreateInstance(type)).Initialize);
             }
@@ -36,7 +36,7 @@ namespace AutoCAD
                     continue;
                 }
 
-                MethodInfo method = plugin.GetTypes().SelectMany(t => t.GetMethods()).FirstOrDefault(m =>
+                MethodInfo method = types.SelectMany(t => t.GetMethods()).FirstOrDefault(m =>
                     m.GetCustomAttributes<CommandMethodAttribute>().Any(a =>
                         string.Equals(a.GlobalName, command, StringComparison.OrdinalIgnoreCase)));
                 if (method == null)
