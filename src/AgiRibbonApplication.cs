@@ -1,3 +1,5 @@
+#region Namespaces
+
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.Runtime;
@@ -12,8 +14,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Input;
 using AllaVio.Properties;
 using System.Windows.Controls;
-#region Namespaces
-
 
 #endregion
 
